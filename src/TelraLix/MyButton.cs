@@ -11,7 +11,7 @@ public class MyButton : FContainerSprite {
 	GoTweenConfig bUp;
 	GoTween newIndicatorTween;
 	
-	public MyButton(string symbolName, UnityEngine.Color buttonColor, float buttonScale) : base("buttonBaseb") {
+	public MyButton(string symbolName, UnityEngine.Color buttonColor, float buttonScale = 1f) : base("buttonBaseb") {
 		toggledOn = true;
 		bAnim = null;
 		color = buttonColor;
