@@ -115,7 +115,8 @@ public static class Host
 		bool onScreen = Mathf.Abs(pos.x) <= Futile.screen.halfWidth + 20f && Mathf.Abs(pos.y) <= Futile.screen.halfHeight + 20f;
 		if (node is FLabel && onScreen)
 		{
-			Console.WriteLine("label \"" + ((FLabel)node).text.Replace("\n", "\\n") + "\" " + pos);
+			Color colour = ((FLabel)node).color;
+			Console.WriteLine("label \"" + ((FLabel)node).text.Replace("\n", "\\n") + "\" " + pos + (colour == Color.white ? "" : " " + colour));
 		}
 		else if (node is FSprite && onScreen)
 		{

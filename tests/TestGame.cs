@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -50,6 +51,50 @@ public class TestGame : IDisposable
 		int mark = output.GetStringBuilder().Length;
 		Host.Run("show");
 		return output.ToString().Substring(mark);
+	}
+
+	// from the title: touch above the mode text and wait for play to begin
+	public void StartGame()
+	{
+		Run("wait 0.5", "tap 0 100", "wait 0.6");
+	}
+
+	// taps where the moon will be when the rocket gets there, as a player leads a moving target
+	// (the moon's speed seen over one frame, its bounces off the playfield's edges)
+	public void FireAtMoon()
+	{
+		Vector2 before = moon.GetPosition();
+		Run("wait 0.016");
+		Vector2 pos = moon.GetPosition();
+		Vector2 vel = pos - before;
+		float edge = moon.myRadius * 0.945f, bottom = game.playfieldYOffset + 2f;
+		float rocketY = game.playfieldYOffset - 104f;
+		while (rocketY < pos.y - 40f)
+		{
+			rocketY += 6f;
+			pos += vel;
+			if (Mathf.Abs(pos.x) > Futile.screen.halfWidth - edge) vel.x = -vel.x;
+			if (pos.y < bottom + edge || pos.y > bottom + game.playfieldHeight - edge) vel.y = -vel.y;
+		}
+		Fire(Mathf.Clamp(pos.x, -150f, 150f));
+	}
+
+	// taps on the side the moon is not heading to
+	public void FireWide()
+	{
+		Fire(moon.x > 0f ? -150f : 150f);
+	}
+
+	public void Fire(float x)
+	{
+		Run("tap " + x.ToString(System.Globalization.CultureInfo.InvariantCulture) + " -180", "wait 1.5");
+	}
+
+	// the score as the label under the launch panel shows it
+	public int Score()
+	{
+		Match m = Regex.Match(Show(), "label \"(\\d+)\" \\(0\\.0, -259\\.0\\)");
+		return m.Success ? int.Parse(m.Groups[1].Value) : -1;
 	}
 
 	public void Dispose()

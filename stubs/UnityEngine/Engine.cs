@@ -80,7 +80,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours.ToArray()) Call(b, "OnDestroy");
 			behaviours.Clear();
 			Time.Reset();
-			Input.EndFrame();
+			Input.Clear();
 			isRunning = true;
 		}
 	}
@@ -153,6 +153,13 @@ namespace UnityEngine
 		{
 			current = new Touch[0];
 			keysDown.Clear();
+		}
+
+		internal static void Clear()
+		{
+			pending.Clear();
+			pendingKeys.Clear();
+			EndFrame();
 		}
 	}
 
