@@ -66,15 +66,15 @@ public class TestGame : IDisposable
 		Vector2 before = moon.GetPosition();
 		Run("wait 0.016");
 		Vector2 pos = moon.GetPosition();
-		Vector2 vel = pos - before;
+		float vx = pos.x - before.x, vy = pos.y - before.y;
 		float edge = moon.myRadius * 0.945f, bottom = game.playfieldYOffset + 2f;
 		float rocketY = game.playfieldYOffset - 104f;
 		while (rocketY < pos.y - 40f)
 		{
 			rocketY += 6f;
-			pos += vel;
-			if (Mathf.Abs(pos.x) > Futile.screen.halfWidth - edge) vel.x = -vel.x;
-			if (pos.y < bottom + edge || pos.y > bottom + game.playfieldHeight - edge) vel.y = -vel.y;
+			pos = new Vector2(pos.x + vx, pos.y + vy);
+			if (Mathf.Abs(pos.x) > Futile.screen.halfWidth - edge) vx = -vx;
+			if (pos.y < bottom + edge || pos.y > bottom + game.playfieldHeight - edge) vy = -vy;
 		}
 		Fire(Mathf.Clamp(pos.x, -150f, 150f));
 	}

@@ -13,7 +13,6 @@ namespace UnityEngine
 	public class GameObject
 	{
 		public string name;
-		private readonly List<MonoBehaviour> components = new List<MonoBehaviour>();
 
 		public GameObject(string name) { this.name = name; }
 
@@ -22,16 +21,9 @@ namespace UnityEngine
 		{
 			T component = new T();
 			component.gameObject = this;
-			components.Add(component);
 			PlayerLoop.Register(component);
 			PlayerLoop.Call(component, "Awake");
 			return component;
-		}
-
-		public T GetComponent<T>() where T : MonoBehaviour
-		{
-			foreach (MonoBehaviour c in components) { if (c is T) return (T)c; }
-			return null;
 		}
 	}
 
@@ -128,8 +120,6 @@ namespace UnityEngine
 		private static readonly List<KeyCode> keysDown = new List<KeyCode>();
 
 		public static Touch[] touches { get { return current; } }
-		public static int touchCount { get { return current.Length; } }
-		public static Touch GetTouch(int index) { return current[index]; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 
 		// fed by the driver; seen by the game in the next frame
@@ -207,8 +197,6 @@ namespace UnityEngine
 				return values;
 			}
 		}
-
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
 		public static int GetInt(string key, int defaultValue = 0)
 		{

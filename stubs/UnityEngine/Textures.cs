@@ -4,7 +4,7 @@ namespace UnityEngine
 {
 	public enum TextureFormat { ARGB32 }
 
-	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum FilterMode { Trilinear }
 
 	public class Texture
 	{
