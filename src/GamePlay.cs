@@ -310,12 +310,13 @@ public class GamePlay : MonoBehaviour
 		powerOrb.OrbBeatAnim(beatType, level);
 	}
 
-	// each goal level moves the planes up: the near one a screen, the middle half of one, the far a quarter
+	// each goal level moves the planes up an equal share of their stacks: at the final level each shows its top layer
 	private void ScrollBGToLevel(int level, float duration)
 	{
 		for (int p = 0; p < bgPlanes.Length; p++)
 		{
-			Go.to(bgPlanes[p], duration, new GoTweenConfig().fPositionY(-(level - 1) * screenHeight * bgParallax[p]));
+			float climb = (bgLayers[p].Count - 1) * screenHeight / (finalGoalLevel - 1);
+			Go.to(bgPlanes[p], duration, new GoTweenConfig().fPositionY(-(level - 1) * climb));
 		}
 	}
 
@@ -366,7 +367,6 @@ public class GamePlay : MonoBehaviour
 
 	private void ApplySoundOptions()
 	{
-		FSoundManager.musicVolume = musicOn ? 1f : 0f;
 		FSoundManager.soundVolume = sfxON ? 1f : 0f;
 	}
 
@@ -550,14 +550,17 @@ public class GamePlay : MonoBehaviour
 		bool reachedGoal = goalPoints >= goalPointsStep;
 		if (reachedGoal)
 		{
+			// the goal line's last move down to the base line is left there as the base line's trail
+			UpdateScoreDisplay(points);
 			goalPoints -= goalPointsStep;
 			ReachGoal();
 			if (!gameActive)
 			{
 				return;
 			}
+			baseLine.ShowDummyTrail(goalLine.FetchGoalTrailCurrentAlpha(), goalLine.FetchGoalTrailCurrentScaleY());
 		}
-		UpdateScoreDisplay(points);
+		UpdateScoreDisplay(reachedGoal ? 0 : points);
 		CheckNewBest(reachedGoal);
 
 		if (timeIsUp)
@@ -581,6 +584,7 @@ public class GamePlay : MonoBehaviour
 	{
 		songLev++;
 		Vector2 moonPos = moon.GetPosition();
+		ScrollBGToLevel(songLev, 1f);
 		if (songLev >= finalGoalLevel)
 		{
 			BeatTheMoon(moonPos);
@@ -590,7 +594,6 @@ public class GamePlay : MonoBehaviour
 		lightningCluster.TriggerZapBurst(moonPos, moon.myRadius, 5, 0.08f, new Color(0f, 0f, 0f), 0.7f);
 		EmitParticles(goalBurst, moonPos, 12);
 		EmitParticles(goalSparks, moonPos, 12);
-		ScrollBGToLevel(songLev, 1f);
 		moon.SpeedUpForLevel(songLev);
 		moon.SpawnRedThing();
 
@@ -600,16 +603,16 @@ public class GamePlay : MonoBehaviour
 			topPanel.IncreaseTime(10);
 			return;
 		}
-		if (x2Lit)
-		{
-			playerPanel.ShowMessageWithID(bonusTypes.doubleGoal);
-			EmitParticles(bonusStars, moonPos, 12);
-		}
-		else if (heartLit)
+		if (heartLit)
 		{
 			playerPanel.ShowMessageWithID(bonusTypes.doubleGoal2);
 			EmitParticles(bonusStars, moonPos, 12);
 			score += goalPointsStep;
+		}
+		else if (x2Lit)
+		{
+			playerPanel.ShowMessageWithID(bonusTypes.doubleGoal);
+			EmitParticles(bonusStars, moonPos, 12);
 		}
 		else
 		{
@@ -816,6 +819,7 @@ public class GamePlay : MonoBehaviour
 	{
 		ResumePlay();
 		ResetPlayfield();
+		WakeMoon();
 		PreTitleToGameTrans();
 	}
 

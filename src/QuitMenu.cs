@@ -8,6 +8,8 @@ public class QuitMenu : FContainer, FCapturedTouchableInterface, FSingleTouchabl
 
 	public QuitMenu()
 	{
+		// above the title's curtain (sortZ 1) once the help page has the title's children drawn in z order
+		sortZ = 2f;
 		GUIPanel backdrop = new GUIPanel(new Vector2(Futile.screen.width * 0.8f, 150f), GamePlay.colBlueTextBase, GamePlay.guiBGFill, false);
 		AddChild(backdrop);
 

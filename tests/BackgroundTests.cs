@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -34,7 +35,7 @@ public class BackgroundTests
 	}
 
 	[Fact]
-	public void BackgroundsOnTheTitleDanceToTheBeatSettleAndScrollSidewaysInParallax()
+	public void BackgroundsOnTheTitleDanceToTheBeatAndSettle()
 	{
 		using (TestGame t = new TestGame())
 		{
@@ -61,13 +62,28 @@ public class BackgroundTests
 				}
 			}
 			Assert.True(moved);
+		}
+	}
 
-			GamePlay.sharedGamePlay.ScrollBGSideways(-120f, 0.3f);
-			t.Run("wait 0.4");
-			GamePlay.sharedGamePlay.ScrollBGSideways(40f, 0.3f);
-			t.Run("wait 0.4");
-			float[] parallax = { 0.25f, 0.5f, 1f };
-			for (int p = 0; p < 3; p++) Assert.Equal(-80f * parallax[p], Futile.stage.GetAllChildren()[p].x, 0.01f);
+	[Fact]
+	public void ALayerAboveTheTitlesDancesOnceAGoalScrollsItOnScreen()
+	{
+		using (TestGame t = new TestGame())
+		{
+			t.StartGame();
+			for (int i = 0; i < 4; i++) t.moon.EnemyHit();
+			t.Run("wait 1.5");
+			List<AnimObject> dancers = new List<AnimObject>();
+			Collect(((FContainer)Futile.stage.GetAllChildren()[2]).GetAllChildren().OfType<BGTopLayerScr2>().Single(), dancers);
+			// its asteroids drift all the time; on the beat they swell and turn
+			List<(float, float)> rest = dancers.ConvertAll(o => (o.scaleX, o.rotation));
+			bool moved = false;
+			for (int frame = 0; frame < 120 && !moved; frame++)
+			{
+				t.Run("wait 0.016");
+				moved = dancers.Exists(o => (o.scaleX, o.rotation) != rest[dancers.IndexOf(o)]);
+			}
+			Assert.True(moved);
 		}
 	}
 

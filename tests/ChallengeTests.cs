@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class ChallengeTests
@@ -11,7 +12,7 @@ public class ChallengeTests
 		return t;
 	}
 
-	static int SecondsLeft()
+	public static int SecondsLeft()
 	{
 		return Futile.stage.GetAllChildren().OfType<TopPanel>().Single().timeRemaining;
 	}
@@ -32,7 +33,7 @@ public class ChallengeTests
 			Assert.Contains("Play Games score 10 to LEADERBOARD_ID_SIXTY_SECONDS", t.printed);
 			t.Run("wait 2");
 			Assert.Contains("label \"TOUCH TO START\"", t.Show());
-			Assert.Equal(10, UnityEngine.PlayerPrefs.GetInt("bestSixtySec"));
+			Assert.Equal(10, PlayerPrefs.GetInt("bestSixtySec"));
 		}
 	}
 
@@ -42,8 +43,10 @@ public class ChallengeTests
 		using (TestGame t = StartChallenge())
 		{
 			t.game.LoseLifeWithRedThingRemoval(true);
+			t.FireAtMoon();
+			Assert.Equal(10, t.Score());
 			int before = SecondsLeft();
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < 4; i++)
 			{
 				t.moon.EnemyHit();
 				t.Run("wait 0.1");
@@ -78,6 +81,41 @@ public class ChallengeTests
 			Assert.DoesNotContain("LEADERBOARD_ID_SIXTY_SECONDS", t.printed);
 			Assert.InRange(SecondsLeft(), 8, 10);
 			Assert.DoesNotContain("TOUCH TO START", t.Show());
+		}
+	}
+
+	[Fact]
+	public void PassingTheBestOfTheModeShowsNewBestOnceAfterTheGoalsMessageAndSavesIt()
+	{
+		using (TestGame t = new TestGame())
+		{
+			PlayerPrefs.SetInt("bestClassic", 10);
+			PlayerPrefs.SetInt("bestSixtySec", 40);
+			PlayerPrefs.Save();
+			t.Restart();
+			t.Run("wait 0.5", "tap 100 -195", "wait 0.5");
+			t.StartGame();
+			// past the other mode's best only
+			ClassicGameTests.HitMoon(t, 3);
+			Assert.DoesNotContain("NEW BEST!", t.Show());
+
+			// passed on a goal hit: the goal's message first
+			ClassicGameTests.HitMoon(t, 2);
+			t.Run("wait 0.2");
+			Assert.Contains("label \"GOAL!!\"", t.Show());
+			t.Run("wait 2");
+			Assert.Contains("label \"NEW BEST!\"", t.Show());
+
+			t.Run("wait 3");
+			ClassicGameTests.HitMoon(t, 1);
+			for (int i = 0; i < 6; i++)
+			{
+				t.Run("wait 0.5");
+				Assert.DoesNotContain("NEW BEST!", t.Show());
+			}
+			t.Run("wait 70");
+			Assert.Equal(60, PlayerPrefs.GetInt("bestSixtySec"));
+			Assert.Equal(10, PlayerPrefs.GetInt("bestClassic"));
 		}
 	}
 }

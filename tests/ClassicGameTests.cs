@@ -6,7 +6,7 @@ using Xunit;
 public class ClassicGameTests
 {
 	// what the rocket calls when it reaches the moon
-	static void HitMoon(TestGame t, int times)
+	public static void HitMoon(TestGame t, int times)
 	{
 		for (int i = 0; i < times; i++)
 		{
@@ -54,18 +54,27 @@ public class ClassicGameTests
 
 			HitMoon(t, 2);
 			Assert.Equal(70, t.Score());
+			t.Run("wait 2");
+			Assert.Single(RedThings(t));
 
-			// a miss with the heart (won at 50) costs the heart and the streak, not the game
+			// a miss with the heart (won at 50) costs the heart and the streak, zaps the oldest red thing, not the game
 			t.game.LoseLifeWithRedThingRemoval(true);
 			t.Run("wait 0.5");
+			string screen = t.Show();
 			Assert.False(t.game.AccessRocket().feverMode);
+			Assert.DoesNotContain("x2DigitBlur", screen);
+			Assert.DoesNotContain("x2PieceBlur", screen);
+			Assert.DoesNotContain("heartSymbolBlur", screen);
+			Assert.DoesNotContain("TOUCH TO START", screen);
+			Assert.False(t.game.AccessRocket().IsThereARedThing());
+			Assert.Empty(RedThings(t));
 			HitMoon(t, 1);
 			Assert.Equal(80, t.Score());
 		}
 	}
 
 	[Fact]
-	public void AGoalLightsTheHeartSpawnsARedThingAndMovesTheBackgroundUp()
+	public void AGoalLightsTheHeartSpawnsARedThingMovesTheBackgroundUpAndNamesItsBonus()
 	{
 		using (TestGame t = new TestGame())
 		{
@@ -80,26 +89,26 @@ public class ClassicGameTests
 
 			t.Run("wait 1.5");
 			Assert.Contains("sprite angryThing2", t.Show());
-			Assert.Equal(-Futile.screen.height, Futile.stage.GetAllChildren()[2].y, 1);
-			Assert.Equal(-Futile.screen.height * 0.25f, Futile.stage.GetAllChildren()[0].y, 1);
-		}
-	}
+			// each plane climbs a seventeenth of its stack (20 and 4 layers)
+			Assert.Equal(-Futile.screen.height * 19f / 17f, Futile.stage.GetAllChildren()[2].y, 1);
+			Assert.Equal(-Futile.screen.height * 3f / 17f, Futile.stage.GetAllChildren()[0].y, 1);
 
-	[Fact]
-	public void AMissWithTheHeartLitZapsTheOldestRedThing()
-	{
-		using (TestGame t = new TestGame())
-		{
-			t.StartGame();
-			HitMoon(t, 4);
-			t.Run("wait 2");
-			Assert.Single(RedThings(t));
+			// with the heart already lit: "EXTRA BONUS!!" and 50 points more
+			HitMoon(t, 3);
+			t.Run("wait 0.3");
+			Assert.Contains("label \"EXTRA BONUS!!\"", t.Show());
+			Assert.Equal(50 + 60 + 50, t.Score());
 
+			// after a miss, "GOAL!" without x2 (two hits in a row), "DOUBLE GOAL!!" with it (four)
+			HitMoon(t, 1);
 			t.game.LoseLifeWithRedThingRemoval(true);
-			t.Run("wait 0.5");
-			Assert.False(t.game.AccessRocket().IsThereARedThing());
-			Assert.Empty(RedThings(t));
-			Assert.DoesNotContain("TOUCH TO START", t.Show());
+			HitMoon(t, 2);
+			t.Run("wait 0.3");
+			Assert.Contains("label \"GOAL!\"", t.Show());
+			t.game.LoseLifeWithRedThingRemoval(true);
+			HitMoon(t, 4);
+			t.Run("wait 0.3");
+			Assert.Contains("label \"DOUBLE GOAL!!\"", t.Show());
 		}
 	}
 
@@ -121,52 +130,48 @@ public class ClassicGameTests
 			reds[1].EnemyHit();
 			t.Run("wait 2");
 			Assert.Contains("label \"TOUCH TO START\"", t.Show());
-			Assert.Contains("Play Games score 110 to LEADERBOARD_ID_ALL_TIME", t.printed);
+			Assert.Contains("Play Games score 160 to LEADERBOARD_ID_ALL_TIME", t.printed);
 		}
 	}
 
-	[Fact]
-	public void PassingTheBestShowsNewBestOnceAndSavesTheNewBest()
+	// the layers of each background plane whose y on screen is within one screen height
+	static List<FNode> LayersOnScreen(FContainer plane)
 	{
-		using (TestGame t = new TestGame())
-		{
-			PlayerPrefs.SetInt("bestClassic", 20);
-			PlayerPrefs.Save();
-			t.Restart();
-			t.StartGame();
-			HitMoon(t, 2);
-			Assert.DoesNotContain("NEW BEST!", t.Show());
-
-			HitMoon(t, 1);
-			t.Run("wait 0.3");
-			Assert.Contains("label \"NEW BEST!\"", t.Show());
-
-			HitMoon(t, 1);
-			for (int i = 0; i < 6; i++)
-			{
-				t.Run("wait 0.5");
-				Assert.DoesNotContain("NEW BEST!", t.Show());
-			}
-			// the first miss costs the heart, the second the game
-			t.FireWide();
-			t.FireWide();
-			Assert.Equal(50, PlayerPrefs.GetInt("bestClassic"));
-		}
+		return plane.GetAllChildren().Where(layer => Mathf.Abs(plane.y + layer.y) < Futile.screen.height).ToList();
 	}
 
 	[Fact]
-	public void GoalLevelEighteenBeatsTheMoon()
+	public void TheSeventeenthGoalBeatsTheMoonWithEveryBackgroundLayerSeenOnTheWay()
 	{
 		using (TestGame t = new TestGame())
 		{
 			t.StartGame();
-			for (int i = 0; i < 100 && !t.printed.Contains("LEADERBOARD_ID_ALL_TIME_MOON"); i++)
+			FContainer[] planes = Futile.stage.GetAllChildren().Take(3).Cast<FContainer>().ToArray();
+			HashSet<FNode> seen = new HashSet<FNode>(planes.SelectMany(LayersOnScreen));
+			FParticleSystem particles = t.game.AccessAdditiveParticleBatch();
+			int goals = 0, lastBurst = 0;
+			for (int i = 0; i < 100 && goals < 17; i++)
 			{
-				HitMoon(t, 1);
+				float nearY = planes[2].y;
+				int before = particles.particleCount;
+				t.moon.EnemyHit();
+				lastBurst = particles.particleCount - before;
+				t.Run("wait 0.1");
+				if (planes[2].y == nearY) continue;
+
+				goals++;
+				t.Run("wait 1");
+				Assert.Equal(goals == 17, t.printed.Contains("LEADERBOARD_ID_ALL_TIME_MOON"));
+				foreach (FContainer plane in planes)
+				{
+					Assert.NotEmpty(LayersOnScreen(plane));
+					seen.UnionWith(LayersOnScreen(plane));
+				}
 			}
-			Assert.Contains("LEADERBOARD_ID_ALL_TIME_MOON", t.printed);
-			Assert.Contains("particles", t.Show());
-			t.Run("wait 0.5");
+			Assert.Equal(17, goals);
+			Assert.Equal(4 + 11 + 20, seen.Count);
+			// the big bang's particles, more than any goal sends out
+			Assert.True(lastBurst >= 12 + 16 + 10 + 30, "burst " + lastBurst);
 			// the red things are blown off the screen
 			Assert.DoesNotContain(RedThings(t), r => Mathf.Abs(r.x) < 200f && Mathf.Abs(r.y) < 300f);
 			Assert.Equal(1, PlayerPrefs.GetInt("winTally"));

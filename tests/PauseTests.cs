@@ -4,24 +4,27 @@ using Xunit;
 public class PauseTests
 {
 	[Fact]
-	public void ThePauseButtonStopsPlayUntilContinue()
+	public void ThePauseButtonStopsPlayAndTheClockUntilContinue()
 	{
 		using (TestGame t = new TestGame())
 		{
+			t.Run("wait 0.5", "tap 100 -195", "wait 0.5");
 			t.StartGame();
 			t.Run("tap -140 260", "wait 0.5");
 			Assert.Contains("sprite symbolPlay (0.0, 236.0)", t.Show());
 			Vector2 moonPos = t.moon.GetPosition();
-			t.Run("wait 1", "tap 0 -180", "wait 0.5");
+			int secondsLeft = ChallengeTests.SecondsLeft();
+			t.Run("wait 1", "tap 0 -180", "wait 2");
 			Assert.Equal(moonPos, t.moon.GetPosition());
-			string shown = t.Show();
-			if (shown.Contains("silRocket")) System.IO.File.WriteAllText("/tmp/shown.txt", shown);
-			Assert.DoesNotContain("silRocket", shown);
+			Assert.Equal(secondsLeft, ChallengeTests.SecondsLeft());
+			Assert.DoesNotContain("silRocket", t.Show());
 
 			// the tap under the bar hid the menu; the next brings it back, then continue
 			t.Run("tap 0 236", "wait 0.3", "tap 0 236", "wait 0.5");
 			Assert.DoesNotContain("symbolPlay", t.Show());
 			Assert.NotEqual(moonPos, t.moon.GetPosition());
+			t.Run("wait 2");
+			Assert.True(ChallengeTests.SecondsLeft() < secondsLeft);
 			t.FireAtMoon();
 			Assert.Equal(10, t.Score());
 		}
@@ -52,6 +55,7 @@ public class PauseTests
 			t.moon.EnemyHit();
 			t.Run("wait 5", "tap -140 260", "wait 0.5", "tap 50 236", "wait 0.5");
 			Assert.Equal(0, t.Score());
+			Assert.Contains("sprite moonEyeOpen", t.Show());
 			Assert.Contains("label \"60\"", t.Show());
 			Assert.Equal(1f, Time.timeScale);
 			t.FireAtMoon();

@@ -59,9 +59,9 @@ public class TestGame : IDisposable
 		Run("wait 0.5", "tap 0 100", "wait 0.6");
 	}
 
-	// taps where the moon will be when the rocket gets there, as a player leads a moving target
+	// where the moon will be when the rocket gets there, as a player leads a moving target
 	// (the moon's speed seen over one frame, its bounces off the playfield's edges)
-	public void FireAtMoon()
+	float MoonXWhenTheRocketArrives()
 	{
 		Vector2 before = moon.GetPosition();
 		Run("wait 0.016");
@@ -76,13 +76,18 @@ public class TestGame : IDisposable
 			if (Mathf.Abs(pos.x) > Futile.screen.halfWidth - edge) vx = -vx;
 			if (pos.y < bottom + edge || pos.y > bottom + game.playfieldHeight - edge) vy = -vy;
 		}
-		Fire(Mathf.Clamp(pos.x, -150f, 150f));
+		return pos.x;
 	}
 
-	// taps on the side the moon is not heading to
+	public void FireAtMoon()
+	{
+		Fire(Mathf.Clamp(MoonXWhenTheRocketArrives(), -150f, 150f));
+	}
+
+	// taps on the side away from where the moon will be when the rocket gets there
 	public void FireWide()
 	{
-		Fire(moon.x > 0f ? -150f : 150f);
+		Fire(MoonXWhenTheRocketArrives() > 0f ? -150f : 150f);
 	}
 
 	public void Fire(float x)

@@ -58,6 +58,10 @@ public class TitleTests
 			t.Run("tap -88 156", "wait 0.3", "tap 88 156", "wait 0.3");
 			Assert.Contains("Music stopped", t.printed);
 			Assert.Contains("label \"MUSIC\" (-88.0, 95.8) RGBA(0.50, 0.50, 0.75, 1.00)", t.Show());
+			// music turned back on plays the title tune again
+			t.Run("tap -88 156", "wait 0.6");
+			Assert.Contains("Music: music/titleTune", t.printed.Substring(t.printed.LastIndexOf("Music stopped")));
+			t.Run("tap -88 156", "wait 0.3");
 
 			t.Run("tap -128 -252", "wait 0.5");
 			Assert.Contains("label \"TOUCH TO START\"", t.Show());
@@ -69,6 +73,10 @@ public class TitleTests
 			Assert.False(t.game.sfxON);
 			Assert.Equal(0f, FSoundManager.soundVolume);
 			Assert.DoesNotContain("Music: music/titleTune", t.printed.Substring(t.printed.LastIndexOf("Music stopped")));
+
+			// the back key leaves the options page too
+			t.Run("tap 64 -252", "wait 0.5", "back", "wait 0.5");
+			Assert.Contains("label \"TOUCH TO START\"", t.Show());
 		}
 	}
 
@@ -120,9 +128,14 @@ public class TitleTests
 				t.Restart();
 				Assert.Contains("Play Games sign-in (silent): failed", t.printed);
 
-				// opening the Play Games screens on purpose starts the count again
+				// opening either Play Games screen on purpose starts the count again
 				t.Run("wait 0.5", "tap -128 -252", "wait 0.5");
 				Assert.DoesNotContain("leaderboard screen shown", t.printed);
+				Assert.Equal(0, PlayerPrefs.GetInt("signInFailures"));
+				t.Restart();
+				Assert.Equal(1, PlayerPrefs.GetInt("signInFailures"));
+				t.Run("wait 0.5", "tap -64 -252", "wait 0.5");
+				Assert.DoesNotContain("achievements screen shown", t.printed);
 				Assert.Equal(0, PlayerPrefs.GetInt("signInFailures"));
 			}
 		}
@@ -157,6 +170,17 @@ public class TitleTests
 			t.Run("back", "wait 0.5", "tap 60 -150");
 			Assert.Contains("Application quit", t.printed);
 			Assert.False(PlayerLoop.isRunning);
+		}
+	}
+
+	[Fact]
+	public void TheQuitMenuOpenedAfterTheHelpPageIsAboveTheCurtain()
+	{
+		using (TestGame t = new TestGame())
+		{
+			t.Run("wait 0.5", "tap 0 -252", "wait 0.5", "tap 0 -252", "wait 0.5", "back", "wait 0.5");
+			string screen = t.Show();
+			Assert.True(screen.IndexOf("label \"QUIT?\"") > screen.IndexOf("sprite Futile_White (0.0, 0.0)"));
 		}
 	}
 

@@ -8,7 +8,6 @@ public class FSoundManager
 {
 	public static string currentMusicName; // null when no music is playing
 	public static float soundVolume = 1f;
-	public static float musicVolume = 1f;
 	public static bool isMuted;
 
 	public static void PlaySound(string resourceName, float volume = 1f, float pitch = 1f)
@@ -36,7 +35,6 @@ public class FSoundManager
 	{
 		currentMusicName = null;
 		soundVolume = 1f;
-		musicVolume = 1f;
 		isMuted = false;
 	}
 }
