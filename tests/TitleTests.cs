@@ -9,12 +9,12 @@ public class TitleTests
 	{
 		using (TestGame t = new TestGame())
 		{
-			Assert.Contains("sprite Futile_White (0.0, 0.0)", t.Show());
+			Assert.Contains("sprite white (0.0, 0.0)", t.Show());
 			Assert.Contains("Music: music/titleTune", t.printed);
 
 			t.Run("wait 0.5");
 			string screen = t.Show();
-			Assert.DoesNotContain("Futile_White", screen);
+			Assert.DoesNotContain("sprite white", screen);
 			Assert.Contains("label \"TOUCH TO START\"", screen);
 			Assert.Contains("label \"CLASSIC MODE\"", screen);
 			foreach (string letter in new[] { "S1", "H1", "O1", "O2", "T1", "T2", "H2", "E1", "M1", "O3", "O4", "N1", "silRocket" })

@@ -25,11 +25,10 @@ public class FAtlasElement
 
 public class FFont
 {
-	internal readonly string name;
 	internal float lineHeight;
 	internal readonly Dictionary<char, float> advances = new Dictionary<char, float>();
 
-	internal FFont(string name) { this.name = name; }
+	internal FFont() { }
 
 	internal float Advance(char c)
 	{
@@ -60,7 +59,7 @@ public class FAtlasManager
 	public void LoadFont(string name, string configPath)
 	{
 		string file = ResourceFile(configPath);
-		FFont font = new FFont(name);
+		FFont font = new FFont();
 		foreach (string line in DataLines(file))
 		{
 			if (line == null) continue;

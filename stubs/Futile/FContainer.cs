@@ -7,8 +7,8 @@ using UnityEngine;
 
 public class FContainer : FNode
 {
-	private readonly List<FNode> _childNodes = new List<FNode>();
-	private bool _shouldSortByZ;
+	private readonly List<FNode> _children = new List<FNode>();
+	private bool _sortsByZ;
 
 	public FContainer() { }
 
@@ -27,43 +27,41 @@ public class FContainer : FNode
 		}
 
 		bool alreadyHere = node._container == this;
-		if (alreadyHere) _childNodes.Remove(node);
+		if (alreadyHere) _children.Remove(node);
 		else if (node._container != null) node._container.RemoveChild(node);
 
 		if (newIndex < 0) newIndex = 0;
-		if (newIndex > _childNodes.Count) newIndex = _childNodes.Count;
-		_childNodes.Insert(newIndex, node);
+		if (newIndex > _children.Count) newIndex = _children.Count;
+		_children.Insert(newIndex, node);
 
 		if (!alreadyHere)
 		{
 			node._container = this;
 			if (_isOnStage) node.HandleEnterStage();
-			else node.TransformChanged();
 		}
-		if (_shouldSortByZ) SortChildrenByZ();
+		if (_sortsByZ) SortChildrenByZ();
 	}
 
 	public void RemoveChild(FNode node)
 	{
 		if (node == null || node._container != this) return;
 		if (node.isOnStage) node.HandleLeaveStage();
-		_childNodes.Remove(node);
+		_children.Remove(node);
 		node._container = null;
-		node.TransformChanged();
 	}
 
 	public List<FNode> GetAllChildren()
 	{
-		return new List<FNode>(_childNodes);
+		return new List<FNode>(_children);
 	}
 
 	// while true the children are kept in stable order of sortZ
 	public bool shouldSortByZ
 	{
-		get { return _shouldSortByZ; }
+		get { return _sortsByZ; }
 		set
 		{
-			_shouldSortByZ = value;
+			_sortsByZ = value;
 			if (value) SortChildrenByZ();
 		}
 	}
@@ -71,37 +69,37 @@ public class FContainer : FNode
 	public bool flipX
 	{
 		get { return _mirrorX; }
-		set { _mirrorX = value; TransformChanged(); }
+		set { _mirrorX = value; }
 	}
 
 	internal void SortChildrenByZ()
 	{
 		// insertion sort: stable, and the lists are short
-		for (int i = 1; i < _childNodes.Count; i++)
+		for (int i = 1; i < _children.Count; i++)
 		{
-			FNode node = _childNodes[i];
+			FNode node = _children[i];
 			int j = i - 1;
-			while (j >= 0 && _childNodes[j].sortZ > node.sortZ)
+			while (j >= 0 && _children[j].sortZ > node.sortZ)
 			{
-				_childNodes[j + 1] = _childNodes[j];
+				_children[j + 1] = _children[j];
 				j--;
 			}
-			_childNodes[j + 1] = node;
+			_children[j + 1] = node;
 		}
 	}
 
 	internal void MoveChildToEnd(FNode node, bool toFront)
 	{
-		if (!_childNodes.Remove(node)) return;
-		if (toFront) _childNodes.Add(node);
-		else _childNodes.Insert(0, node);
-		if (_shouldSortByZ) SortChildrenByZ();
+		if (!_children.Remove(node)) return;
+		if (toFront) _children.Add(node);
+		else _children.Insert(0, node);
+		if (_sortsByZ) SortChildrenByZ();
 	}
 
 	internal override void HandleEnterStage()
 	{
 		base.HandleEnterStage();
-		foreach (FNode child in _childNodes.ToArray())
+		foreach (FNode child in _children.ToArray())
 		{
 			if (child._container == this && !child.isOnStage) child.HandleEnterStage();
 		}
@@ -110,30 +108,17 @@ public class FContainer : FNode
 	internal override void HandleLeaveStage()
 	{
 		base.HandleLeaveStage();
-		foreach (FNode child in _childNodes.ToArray())
+		foreach (FNode child in _children.ToArray())
 		{
 			if (child.isOnStage) child.HandleLeaveStage();
 		}
-	}
-
-	internal override void UpdateMatrixTree()
-	{
-		UpdateOwnMatrix();
-		foreach (FNode child in _childNodes) child.UpdateMatrixTree();
-	}
-
-	internal override void RedrawTree(bool parentMatrixChanged)
-	{
-		bool changed = parentMatrixChanged || _isMatrixDirty;
-		if (changed) UpdateOwnMatrix();
-		foreach (FNode child in _childNodes) child.RedrawTree(changed);
 	}
 
 	// depth-first, a container before its children: the drawing order (last = topmost)
 	internal override void CollectTouchables(List<FNode> order)
 	{
 		base.CollectTouchables(order);
-		foreach (FNode child in _childNodes) child.CollectTouchables(order);
+		foreach (FNode child in _children) child.CollectTouchables(order);
 	}
 }
 
@@ -143,6 +128,5 @@ public class FStage : FContainer
 	internal FStage()
 	{
 		_isOnStage = true;
-		UpdateOwnMatrix();
 	}
 }

@@ -30,7 +30,6 @@ public class FLabel : FFacetNode
 	// local, unscaled points: width = the widest line, height = lines × lineHeight, placed by the anchors
 	public Rect textRect { get { return _textRect; } }
 
-	public float anchorX { get { return _anchorX; } set { _anchorX = value; UpdateTextRect(); } }
 	public float anchorY { get { return _anchorY; } set { _anchorY = value; UpdateTextRect(); } }
 
 	private void UpdateTextRect()

@@ -7,9 +7,9 @@ using UnityEngine;
 
 public class FNode
 {
-	protected bool _isMatrixDirty = true;
+	protected bool _isMatrixDirty = true; // set by the game's GUIPanel; nothing reads it
 	protected bool _isOnStage;
-	protected FMatrix _concatenatedMatrix = new FMatrix();
+	protected FMatrix _concatenatedMatrix = new FMatrix(); // read only by GradientSprite.PopulateRenderLayer, which nothing calls
 
 	public int tag;
 
@@ -34,27 +34,27 @@ public class FNode
 
 	public FNode() { }
 
-	public float x { get { return _x; } set { _x = value; TransformChanged(); } }
-	public float y { get { return _y; } set { _y = value; TransformChanged(); } }
-	public float scaleX { get { return _scaleX; } set { _scaleX = value; TransformChanged(); } }
-	public float scaleY { get { return _scaleY; } set { _scaleY = value; TransformChanged(); } }
+	public float x { get { return _x; } set { _x = value; } }
+	public float y { get { return _y; } set { _y = value; } }
+	public float scaleX { get { return _scaleX; } set { _scaleX = value; } }
+	public float scaleY { get { return _scaleY; } set { _scaleY = value; } }
 
 	public float scale
 	{
 		get { return _scaleX; }
-		set { _scaleX = value; _scaleY = value; TransformChanged(); }
+		set { _scaleX = value; _scaleY = value; }
 	}
 
 	// degrees, positive = clockwise
-	public float rotation { get { return _rotation; } set { _rotation = value; TransformChanged(); } }
+	public float rotation { get { return _rotation; } set { _rotation = value; } }
 
 	public float alpha
 	{
 		get { return _alpha; }
-		set { _alpha = Mathf.Clamp(value, 0f, 1f); AppearanceChanged(); }
+		set { _alpha = Mathf.Clamp(value, 0f, 1f); }
 	}
 
-	public bool isVisible { get { return _isVisible; } set { _isVisible = value; AppearanceChanged(); } }
+	public bool isVisible { get { return _isVisible; } set { _isVisible = value; } }
 
 	public float sortZ
 	{
@@ -69,7 +69,7 @@ public class FNode
 	public FContainer container { get { return _container; } }
 	public bool isOnStage { get { return _isOnStage; } }
 
-	public void SetPosition(float newX, float newY) { _x = newX; _y = newY; TransformChanged(); }
+	public void SetPosition(float newX, float newY) { _x = newX; _y = newY; }
 	public void SetPosition(Vector2 newPosition) { SetPosition(newPosition.x, newPosition.y); }
 	public Vector2 GetPosition() { return new Vector2(_x, _y); }
 
@@ -89,9 +89,9 @@ public class FNode
 	public void RemoveFromContainer() { if (_container != null) _container.RemoveChild(this); }
 
 	// one callback per node; called every frame while the node is on stage
-	public void ListenForUpdate(Futile.FutileUpdateDelegate handleUpdateCallback)
+	public void ListenForUpdate(Futile.FutileUpdateDelegate callback)
 	{
-		_updateCallback = handleUpdateCallback;
+		_updateCallback = callback;
 		Futile.DetachListener(Futile.updateEntries, _updateEntry);
 		_updateEntry = null;
 		if (_isOnStage && _updateCallback != null) _updateEntry = Futile.AttachListener(Futile.updateEntries, _updateCallback);
@@ -104,9 +104,9 @@ public class FNode
 		_updateEntry = null;
 	}
 
-	public void ListenForLateUpdate(Futile.FutileUpdateDelegate handleUpdateCallback)
+	public void ListenForLateUpdate(Futile.FutileUpdateDelegate callback)
 	{
-		_lateUpdateCallback = handleUpdateCallback;
+		_lateUpdateCallback = callback;
 		Futile.DetachListener(Futile.lateUpdateEntries, _lateUpdateEntry);
 		_lateUpdateEntry = null;
 		if (_isOnStage && _lateUpdateCallback != null) _lateUpdateEntry = Futile.AttachListener(Futile.lateUpdateEntries, _lateUpdateCallback);
@@ -125,37 +125,9 @@ public class FNode
 	public void EnableSmartTouch() { smartTouchEnabled = true; }
 	public void DisableSmartTouch() { smartTouchEnabled = false; }
 
-	internal void TransformChanged()
-	{
-		_isMatrixDirty = true;
-		if (_isOnStage) UpdateMatrixTree();
-	}
-
-	internal virtual void AppearanceChanged() { }
-
 	internal void UpdateLocalMatrix()
 	{
 		_localMatrix.SetTransform(_x, _y, _mirrorX ? -_scaleX : _scaleX, _scaleY, _rotation);
-	}
-
-	// recomputes this node's matrices and those of everything under it
-	internal virtual void UpdateMatrixTree()
-	{
-		UpdateOwnMatrix();
-	}
-
-	internal void UpdateOwnMatrix()
-	{
-		UpdateLocalMatrix();
-		if (_container != null) _concatenatedMatrix.SetConcat(_container._concatenatedMatrix, _localMatrix);
-		else _concatenatedMatrix.CopyFrom(_localMatrix);
-		_isMatrixDirty = false;
-	}
-
-	// end of frame: brings up to date what a renderer would (matrices changed behind the node's back)
-	internal virtual void RedrawTree(bool parentMatrixChanged)
-	{
-		if (parentMatrixChanged || _isMatrixDirty) UpdateOwnMatrix();
 	}
 
 	private FMatrix FullMatrix()
@@ -172,7 +144,6 @@ public class FNode
 	internal virtual void HandleEnterStage()
 	{
 		_isOnStage = true;
-		UpdateOwnMatrix();
 		if (_updateCallback != null) _updateEntry = Futile.AttachListener(Futile.updateEntries, _updateCallback);
 		if (_lateUpdateCallback != null) _lateUpdateEntry = Futile.AttachListener(Futile.lateUpdateEntries, _lateUpdateCallback);
 	}
@@ -240,11 +211,6 @@ public class FMatrix
 		float ntx = m1.a * m2.tx + m1.c * m2.ty + m1.tx;
 		float nty = m1.b * m2.tx + m1.d * m2.ty + m1.ty;
 		a = na; b = nb; c = nc; d = nd; tx = ntx; ty = nty;
-	}
-
-	internal void CopyFrom(FMatrix m)
-	{
-		a = m.a; b = m.b; c = m.c; d = m.d; tx = m.tx; ty = m.ty;
 	}
 
 	// a matrix that scales by 0 has no inverse: every point then maps to the node's origin

@@ -179,7 +179,6 @@ public class FParticleSystem : FFacetNode
 			p.y += p.speedY * dt;
 			ApplyLife(p);
 		}
-		AppearanceChanged();
 	}
 
 	// colour, scale and rotation at the particle's age

@@ -9,17 +9,16 @@ public class FSoundManager
 	public static string currentMusicName; // null when no music is playing
 	public static float soundVolume = 1f;
 	public static float musicVolume = 1f;
-	public static bool isMuted;
 
 	public static void PlaySound(string resourceName, float volume = 1f, float pitch = 1f)
 	{
-		if (isMuted || soundVolume == 0f) return;
+		if (soundVolume == 0f) return;
 		Console.WriteLine("Sound: " + resourceName);
 	}
 
-	public static void PlayMusic1(string resourceName, float volume, bool shouldLoop, bool shouldRestartIfSameSongIsAlreadyPlaying)
+	public static void PlayMusic1(string resourceName, float volume, bool shouldLoop, bool restartIfPlaying)
 	{
-		if (currentMusicName == resourceName && !shouldRestartIfSameSongIsAlreadyPlaying) return;
+		if (currentMusicName == resourceName && !restartIfPlaying) return;
 		currentMusicName = resourceName;
 		Console.WriteLine("Music: " + resourceName);
 	}
@@ -37,6 +36,5 @@ public class FSoundManager
 		currentMusicName = null;
 		soundVolume = 1f;
 		musicVolume = 1f;
-		isMuted = false;
 	}
 }

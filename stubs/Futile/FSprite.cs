@@ -8,7 +8,7 @@ using UnityEngine;
 // the shader only names how a renderer would blend; nothing reads it
 public class FShader
 {
-	internal static readonly FShader Basic = new FShader();
+	internal static readonly FShader Plain = new FShader();
 	public static FShader Additive = new FShader();
 }
 
@@ -26,12 +26,12 @@ public class FFacetNode : FNode
 {
 	protected int _firstFacetIndex = -1;
 	protected FFacetRenderLayer _renderLayer;
-	private FShader _shader = FShader.Basic;
+	private FShader _shader = FShader.Plain;
 
 	public FShader shader
 	{
 		get { return _shader; }
-		set { _shader = value ?? FShader.Basic; AppearanceChanged(); }
+		set { _shader = value ?? FShader.Plain; }
 	}
 
 	// fills the render layer's quads; nothing calls it in the stand-in
@@ -42,7 +42,7 @@ public class FSprite : FFacetNode
 {
 	protected FAtlasElement _element;
 	protected Vector2[] _localVertices = new Vector2[4];
-	protected bool _isMeshDirty = true;
+	protected bool _isMeshDirty = true; // cleared by the game's GradientSprite; nothing reads it
 
 	private Color _color = Color.white;
 	private float _anchorX = 0.5f;
@@ -55,7 +55,7 @@ public class FSprite : FFacetNode
 	{
 		if (element == null) throw new ArgumentNullException("element");
 		_element = element;
-		UpdateLocalVertices();
+		UpdateTextureRect();
 	}
 
 	public FAtlasElement element
@@ -65,11 +65,11 @@ public class FSprite : FFacetNode
 		{
 			if (value == null) throw new ArgumentNullException("value");
 			_element = value;
-			UpdateLocalVertices();
+			UpdateTextureRect();
 		}
 	}
 
-	public Color color { get { return _color; } set { _color = value; _isMeshDirty = true; } }
+	public Color color { get { return _color; } set { _color = value; } }
 
 	// local, unscaled points: (-anchorX·w, -anchorY·h, w, h) for the element's size w x h
 	public Rect textureRect { get { return _textureRect; } }
@@ -86,14 +86,14 @@ public class FSprite : FFacetNode
 		set { scaleY = value / _textureRect.height; }
 	}
 
-	public float anchorX { get { return _anchorX; } set { _anchorX = value; UpdateLocalVertices(); } }
-	public float anchorY { get { return _anchorY; } set { _anchorY = value; UpdateLocalVertices(); } }
+	public float anchorX { get { return _anchorX; } set { _anchorX = value; UpdateTextureRect(); } }
+	public float anchorY { get { return _anchorY; } set { _anchorY = value; UpdateTextureRect(); } }
 
 	public void SetAnchor(float newX, float newY)
 	{
 		_anchorX = newX;
 		_anchorY = newY;
-		UpdateLocalVertices();
+		UpdateTextureRect();
 	}
 
 	// the texture rect scaled by scaleX/scaleY and moved by x/y: the sprite's box in its container's points
@@ -105,7 +105,7 @@ public class FSprite : FFacetNode
 	public bool flipX
 	{
 		get { return _mirrorX; }
-		set { _mirrorX = value; TransformChanged(); }
+		set { _mirrorX = value; }
 	}
 
 	public float opacity { get { return alpha; } set { alpha = value; } }
@@ -115,28 +115,7 @@ public class FSprite : FFacetNode
 		color = new Color(r, g, b, _color.a);
 	}
 
-	internal override void AppearanceChanged() { _isMeshDirty = true; }
-
-	internal override void UpdateMatrixTree()
-	{
-		base.UpdateMatrixTree();
-		_isMeshDirty = true;
-	}
-
-	internal override void HandleEnterStage()
-	{
-		base.HandleEnterStage();
-		_isMeshDirty = true;
-	}
-
-	internal override void RedrawTree(bool parentMatrixChanged)
-	{
-		if (parentMatrixChanged || _isMatrixDirty) _isMeshDirty = true;
-		base.RedrawTree(parentMatrixChanged);
-		if (_isOnStage) _isMeshDirty = false;
-	}
-
-	private void UpdateLocalVertices()
+	private void UpdateTextureRect()
 	{
 		float w = _element.sourceSize.x;
 		float h = _element.sourceSize.y;
@@ -149,6 +128,5 @@ public class FSprite : FFacetNode
 		_localVertices[1] = new Vector2(right, top);    // top right
 		_localVertices[2] = new Vector2(right, bottom); // bottom right
 		_localVertices[3] = new Vector2(left, bottom);  // bottom left
-		_isMeshDirty = true;
 	}
 }

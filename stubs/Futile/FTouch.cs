@@ -1,12 +1,10 @@
-// Working replacement of the Futile 2D framework's members that the game calls: FTouch and the touchable
-// interfaces (Futile.Update dispatches the touches); rendering is a plain stand-in: nothing is drawn.
+// Working replacement of the Futile 2D framework's members that the game calls: FTouch (where a touch is, in stage
+// points) and the touchable interfaces of the nodes that take touches (Futile.Update dispatches them).
 using UnityEngine;
 
 public class FTouch
 {
 	public Vector2 position; // stage points
-	public int fingerId;
-	public TouchPhase phase;
 }
 
 public interface FCapturedTouchableInterface { }

@@ -11,7 +11,7 @@ public class FutileParams
 	public Vector2 origin = new Vector2(0.5f, 0.5f);
 
 	// the orientation flags are kept for the caller's sake; the stand-in screen is always the same portrait one
-	public FutileParams(bool supportsLandscapeLeft, bool supportsLandscapeRight, bool supportsPortrait, bool supportsPortraitUpsideDown)
+	public FutileParams(bool landscapeLeft, bool landscapeRight, bool portrait, bool portraitUpsideDown)
 	{
 	}
 }
@@ -79,7 +79,7 @@ public class Futile : MonoBehaviour
 		screen.originInPixels = new Vector2(Screen.width * futileParams.origin.x, Screen.height * futileParams.origin.y);
 
 		atlasManager = new FAtlasManager();
-		whiteElement = atlasManager.AddElement("Futile_White", 16f, 16f);
+		whiteElement = atlasManager.AddElement("white", 16f, 16f);
 		white = Color.white;
 
 		stage = new FStage();
@@ -104,7 +104,6 @@ public class Futile : MonoBehaviour
 	private void LateUpdate()
 	{
 		RunListeners(lateUpdateEntries);
-		if (stage != null) stage.RedrawTree(false);
 	}
 
 	private void OnDestroy()
@@ -174,8 +173,6 @@ public class Futile : MonoBehaviour
 		{
 			UnityEngine.Touch t = touches[i];
 			FTouch touch = new FTouch();
-			touch.fingerId = t.fingerId;
-			touch.phase = t.phase;
 			touch.position = new Vector2(t.position.x - screen.originInPixels.x, t.position.y - screen.originInPixels.y);
 
 			if (t.phase == TouchPhase.Began)

@@ -1,5 +1,5 @@
-// Working replacement of the Futile 2D framework's members that the game calls: RXRandom, on one shared
-// System.Random; rendering is a plain stand-in: nothing is drawn.
+// Working replacement of the Futile 2D framework's members that the game calls: RXRandom, random floats and ints
+// drawn from one shared System.Random.
 using System;
 
 public static class RXRandom

@@ -50,9 +50,9 @@ public class GoTweenConfig
 		return this;
 	}
 
-	public GoTweenConfig setUpdateType(GoUpdateType setUpdateType)
+	public GoTweenConfig setUpdateType(GoUpdateType updateType)
 	{
-		updateType = setUpdateType;
+		this.updateType = updateType;
 		return this;
 	}
 
@@ -69,9 +69,9 @@ public class GoTweenCollectionConfig
 
 	public GoTweenCollectionConfig() { }
 
-	public GoTweenCollectionConfig setUpdateType(GoUpdateType setUpdateType)
+	public GoTweenCollectionConfig setUpdateType(GoUpdateType updateType)
 	{
-		updateType = setUpdateType;
+		this.updateType = updateType;
 		return this;
 	}
 }

@@ -12,15 +12,12 @@ namespace UnityEngine
 {
 	public class GameObject
 	{
-		public string name;
-
-		public GameObject(string name) { this.name = name; }
+		public GameObject(string name) { }
 
 		// as in Unity, Awake runs at once; Start runs before the behaviour's first Update
 		public T AddComponent<T>() where T : MonoBehaviour, new()
 		{
 			T component = new T();
-			component.gameObject = this;
 			PlayerLoop.Register(component);
 			PlayerLoop.Call(component, "Awake");
 			return component;
@@ -29,7 +26,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour
 	{
-		public GameObject gameObject { get; internal set; }
 		internal bool started;
 
 		public MonoBehaviour() { }
@@ -101,7 +97,7 @@ namespace UnityEngine
 		public static int height { get { return 568; } }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public enum KeyCode { Escape }
 
