@@ -12,7 +12,7 @@ public class ChallengeTests
 		return t;
 	}
 
-	public static int SecondsLeft()
+	internal static int SecondsLeft()
 	{
 		return Futile.stage.GetAllChildren().OfType<TopPanel>().Single().timeRemaining;
 	}

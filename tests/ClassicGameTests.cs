@@ -6,7 +6,7 @@ using Xunit;
 public class ClassicGameTests
 {
 	// what the rocket calls when it reaches the moon
-	public static void HitMoon(TestGame t, int times)
+	internal static void HitMoon(TestGame t, int times)
 	{
 		for (int i = 0; i < times; i++)
 		{
