@@ -5,17 +5,19 @@ using Xunit;
 
 public class BackgroundTests
 {
-	// the AnimObjects in the layers of the three planes whose y on screen is within one screen height
+	// the layers of a background plane whose y on screen is within one screen height
+	internal static List<FNode> LayersOnScreen(FContainer plane)
+	{
+		return plane.GetAllChildren().Where(layer => Mathf.Abs(plane.y + layer.y) < Futile.screen.height).ToList();
+	}
+
+	// the AnimObjects in the layers on screen of the three planes
 	static List<AnimObject> AnimObjectsOnScreen()
 	{
 		List<AnimObject> found = new List<AnimObject>();
 		for (int p = 0; p < 3; p++)
 		{
-			FContainer plane = (FContainer)Futile.stage.GetAllChildren()[p];
-			foreach (FNode layer in plane.GetAllChildren())
-			{
-				if (Mathf.Abs(plane.y + layer.y) < Futile.screen.height) Collect(layer, found);
-			}
+			LayersOnScreen((FContainer)Futile.stage.GetAllChildren()[p]).ForEach(layer => Collect(layer, found));
 		}
 		return found;
 	}

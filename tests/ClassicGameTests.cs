@@ -134,12 +134,6 @@ public class ClassicGameTests
 		}
 	}
 
-	// the layers of each background plane whose y on screen is within one screen height
-	static List<FNode> LayersOnScreen(FContainer plane)
-	{
-		return plane.GetAllChildren().Where(layer => Mathf.Abs(plane.y + layer.y) < Futile.screen.height).ToList();
-	}
-
 	[Fact]
 	public void TheSeventeenthGoalBeatsTheMoonWithEveryBackgroundLayerSeenOnTheWay()
 	{
@@ -147,7 +141,7 @@ public class ClassicGameTests
 		{
 			t.StartGame();
 			FContainer[] planes = Futile.stage.GetAllChildren().Take(3).Cast<FContainer>().ToArray();
-			HashSet<FNode> seen = new HashSet<FNode>(planes.SelectMany(LayersOnScreen));
+			HashSet<FNode> seen = new HashSet<FNode>(planes.SelectMany(BackgroundTests.LayersOnScreen));
 			FParticleSystem particles = t.game.AccessAdditiveParticleBatch();
 			int goals = 0, lastBurst = 0;
 			for (int i = 0; i < 100 && goals < 17; i++)
@@ -164,8 +158,8 @@ public class ClassicGameTests
 				Assert.Equal(goals == 17, t.printed.Contains("LEADERBOARD_ID_ALL_TIME_MOON"));
 				foreach (FContainer plane in planes)
 				{
-					Assert.NotEmpty(LayersOnScreen(plane));
-					seen.UnionWith(LayersOnScreen(plane));
+					Assert.NotEmpty(BackgroundTests.LayersOnScreen(plane));
+					seen.UnionWith(BackgroundTests.LayersOnScreen(plane));
 				}
 			}
 			Assert.Equal(17, goals);
