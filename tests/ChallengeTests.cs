@@ -4,7 +4,7 @@ using Xunit;
 
 public class ChallengeTests
 {
-	static TestGame StartChallenge()
+	internal static TestGame StartChallenge()
 	{
 		TestGame t = new TestGame();
 		t.Run("wait 0.5", "tap 100 -195", "wait 0.5");
@@ -46,11 +46,7 @@ public class ChallengeTests
 			t.FireAtMoon();
 			Assert.Equal(10, t.Score());
 			int before = SecondsLeft();
-			for (int i = 0; i < 4; i++)
-			{
-				t.moon.EnemyHit();
-				t.Run("wait 0.1");
-			}
+			ClassicGameTests.HitMoon(t, 4);
 			t.Run("wait 0.3");
 			string screen = t.Show();
 			Assert.Equal(50, t.Score());

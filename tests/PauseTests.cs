@@ -6,10 +6,8 @@ public class PauseTests
 	[Fact]
 	public void ThePauseButtonStopsPlayAndTheClockUntilContinue()
 	{
-		using (TestGame t = new TestGame())
+		using (TestGame t = ChallengeTests.StartChallenge())
 		{
-			t.Run("wait 0.5", "tap 100 -195", "wait 0.5");
-			t.StartGame();
 			t.Run("tap -140 260", "wait 0.5");
 			Assert.Contains("sprite symbolPlay (0.0, 236.0)", t.Show());
 			Vector2 moonPos = t.moon.GetPosition();
