@@ -46,10 +46,8 @@ public class PauseTests
 	[Fact]
 	public void RestartBeginsAGameOfTheSameModeFromNothing()
 	{
-		using (TestGame t = new TestGame())
+		using (TestGame t = ChallengeTests.StartChallenge())
 		{
-			t.Run("wait 0.5", "tap 100 -195", "wait 0.5");
-			t.StartGame();
 			t.moon.EnemyHit();
 			t.Run("wait 5", "tap -140 260", "wait 0.5", "tap 50 236", "wait 0.5");
 			Assert.Equal(0, t.Score());
