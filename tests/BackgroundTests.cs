@@ -73,7 +73,7 @@ public class BackgroundTests
 		using (TestGame t = new TestGame())
 		{
 			t.StartGame();
-			for (int i = 0; i < 4; i++) t.moon.EnemyHit();
+			ClassicGameTests.HitMoon(t, 4);
 			t.Run("wait 1.5");
 			List<AnimObject> dancers = new List<AnimObject>();
 			Collect(((FContainer)Futile.stage.GetAllChildren()[2]).GetAllChildren().OfType<BGTopLayerScr2>().Single(), dancers);
@@ -83,7 +83,7 @@ public class BackgroundTests
 			for (int frame = 0; frame < 120 && !moved; frame++)
 			{
 				t.Run("wait 0.016");
-				moved = dancers.Exists(o => (o.scaleX, o.rotation) != rest[dancers.IndexOf(o)]);
+				moved = !dancers.ConvertAll(o => (o.scaleX, o.rotation)).SequenceEqual(rest);
 			}
 			Assert.True(moved);
 		}
