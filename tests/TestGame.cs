@@ -63,11 +63,17 @@ public class TestGame : IDisposable
 	// (the moon's speed seen over one frame, its bounces off the playfield's edges)
 	float MoonXWhenTheRocketArrives()
 	{
-		Vector2 before = moon.GetPosition();
-		Run("wait 0.016");
-		Vector2 pos = moon.GetPosition();
-		float vx = pos.x - before.x, vy = pos.y - before.y;
 		float edge = moon.myRadius * 0.945f, bottom = game.playfieldYOffset + 2f;
+		Vector2 before, pos = moon.GetPosition();
+		// a frame that ends on an edge was cut short by the bounce: the next one shows the speed
+		do
+		{
+			before = pos;
+			Run("wait 0.016");
+			pos = moon.GetPosition();
+		}
+		while (Mathf.Abs(pos.x) >= Futile.screen.halfWidth - edge - 0.01f || pos.y <= bottom + edge + 0.01f || pos.y >= bottom + game.playfieldHeight - edge - 0.01f);
+		float vx = pos.x - before.x, vy = pos.y - before.y;
 		float rocketY = game.playfieldYOffset - 104f;
 		while (rocketY < pos.y - 40f)
 		{
