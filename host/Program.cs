@@ -40,9 +40,16 @@ public static class Host
 		}
 		Console.WriteLine("> " + line.Trim());
 		float[] n = new float[words.Length - 1];
+		bool numbers = true;
 		for (int i = 1; i < words.Length; i++)
 		{
-			n[i - 1] = float.Parse(words[i], CultureInfo.InvariantCulture);
+			numbers &= float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out n[i - 1]);
+		}
+		int needed = words[0] == "drag" ? 4 : words[0] == "tap" ? 2 : words[0] == "wait" ? 1 : 0;
+		if (!numbers || n.Length < needed)
+		{
+			Console.WriteLine("bad command: " + line.Trim());
+			return;
 		}
 		switch (words[0])
 		{

@@ -95,7 +95,7 @@ public class BGTopLayerScr26 : BGObjectsContainerX
 		planet2 = new Planet("earthLike",IsPlanetAwake(),2,false);
 		planet2.SetPosition(-91f,86f);
 		planet2.scale = 0.84f*hdScale;
-		planet1.rotation = 4f;
+		planet2.rotation = 4f;
 		planet2.StoreInitialShapeAndPos();
 		AddChild(planet2);
 		

@@ -435,6 +435,7 @@ public class CostumePreview : FContainer
 		if (this.newIndicator.isVisible)
 		{
 			Go.killAllTweensWithTarget(this.newIndicator);
+			this.newIndicator.isVisible = false;
 		}
 	}
 }

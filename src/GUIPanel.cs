@@ -184,17 +184,21 @@ public class GUIPanel : FContainer {
 	
 	public void ChangeBorderAndFillColor (Color bColor, Color fColor) {
 		
-		foreach (FSprite border in guiBorder.GetAllChildren()) {
-			border.color = bColor;
+		if (guiBorder != null) {
+			foreach (FSprite border in guiBorder.GetAllChildren()) {
+				border.color = bColor;
+			}
 		}
 		
 		Color translucentColor = fColor;
 		translucentColor.a = fColor.a * 0.5f;
 		
-		bgLayer.v0Color = fColor;
-		bgLayer.v1Color = fColor;
-		bgLayer.v2Color = translucentColor;
-		bgLayer.v3Color = translucentColor;
+		if (bgLayer != null) {
+			bgLayer.v0Color = fColor;
+			bgLayer.v1Color = fColor;
+			bgLayer.v2Color = translucentColor;
+			bgLayer.v3Color = translucentColor;
+		}
 		
 		_isMatrixDirty = true;
 		

@@ -61,7 +61,7 @@ public class PlayKit
     public static void SubmitAchievement(string achId) {
         if (Authenticated && !unlockedAchievements.ContainsKey(achId)) {
            Social.ReportProgress(achId, 100.0,
-           (bool success) => { unlockedAchievements[achId] = true; });
+           (bool success) => { if (success) unlockedAchievements[achId] = true; });
         }
     }
     	

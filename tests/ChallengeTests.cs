@@ -101,6 +101,9 @@ public class ChallengeTests
 			Assert.Contains("label \"GOAL!!\"", t.Show());
 			t.Run("wait 2");
 			Assert.Contains("label \"NEW BEST!\"", t.Show());
+			// the base line's high score flash has shrunk back
+			FSprite[] flash = BaseLine.sharedBaseLine.GetAllChildren().OfType<FSprite>().Where(s => s.element.name.StartsWith("bar")).ToArray();
+			Assert.Equal(new[] { 2f, 2f }, flash.Select(s => s.scaleY));
 
 			t.Run("wait 3");
 			ClassicGameTests.HitMoon(t, 1);

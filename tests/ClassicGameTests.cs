@@ -79,10 +79,19 @@ public class ClassicGameTests
 		using (TestGame t = new TestGame())
 		{
 			t.StartGame();
-			HitMoon(t, 4);
+			HitMoon(t, 3);
+			t.moon.SetPosition(100f, 180f);
+			HitMoon(t, 1);
 			t.Run("wait 0.5");
 			string screen = t.Show();
 			Assert.Equal(50, t.Score());
+			// five bolts burst out from the moon, each 300 to 500 points long from its centre
+			LightningCluster cluster = Futile.stage.GetAllChildren().OfType<LightningCluster>().Single();
+			foreach (LightningBolt bolt in cluster.GetAllChildren().OfType<LightningBolt>().Take(5))
+			{
+				FSprite zap = (FSprite)bolt.GetAllChildren()[2];
+				Assert.InRange(t.moon.myRadius + zap.scaleY * (zap.textureRect.height - 12f), 299.9f, 500.1f);
+			}
 			Assert.Contains("label \"DOUBLE GOAL!!\"", screen);
 			Assert.Contains("sprite heartSymbolBlur", screen);
 			Assert.True(t.game.AccessRocket().IsThereARedThing());

@@ -94,6 +94,11 @@ public class Futile : MonoBehaviour
 		delayedCallbacks.Add(d);
 	}
 
+	public void StopDelayedCall(Action func)
+	{
+		delayedCallbacks.RemoveAll(d => d.func == func);
+	}
+
 	private void Update()
 	{
 		DispatchTouches();
@@ -153,7 +158,7 @@ public class Futile : MonoBehaviour
 		DelayedCallback[] snapshot = delayedCallbacks.ToArray();
 		foreach (DelayedCallback d in snapshot)
 		{
-			if (d.startTime == Time.time) continue; // asked this frame (or time is frozen): no time has passed
+			if (d.startTime == Time.time || !delayedCallbacks.Contains(d)) continue; // asked this frame (or time is frozen): no time has passed; or stopped
 			d.remaining -= Time.deltaTime;
 			if (d.remaining <= 1E-05)
 			{

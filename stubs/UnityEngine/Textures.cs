@@ -31,11 +31,15 @@ namespace UnityEngine
 	public class RenderTexture : Texture
 	{
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+
+		public static RenderTexture active { get; set; }
+
+		public void Release() { }
 	}
 
 	public static class Graphics
 	{
-		public static void SetRenderTarget(RenderTexture rt) { }
+		public static void SetRenderTarget(RenderTexture rt) { RenderTexture.active = rt; }
 		public static void DrawTexture(Rect screenRect, Texture texture) { }
 	}
 

@@ -11,27 +11,33 @@ public class TextureScaler
 	public static Texture2D scaled(Texture2D src, int width, int height, FilterMode mode= FilterMode.Trilinear)
 	{
 		Rect texR = new Rect(0,0,width,height);
-		_gpu_scale( src, width, height, mode);
+		RenderTexture rtt = _gpu_scale( src, width, height, mode);
 		
 		//Get rendered data back to a new texture
 		Texture2D result = new Texture2D(width, height, TextureFormat.ARGB32, true);
 		result.Resize(width, height);
 		result.ReadPixels(texR,0,0,true);
+		result.Apply(true);
+		RenderTexture.active = null;
+		rtt.Release();
 		return result;
 	}
 	
 	public static void scale (Texture2D tex, int width, int height, FilterMode mode=FilterMode.Trilinear)
 	{
 		Rect texR = new Rect(0,0,width,height);
-		_gpu_scale( tex, width, height, mode);
+		RenderTexture rtt = _gpu_scale( tex, width, height, mode);
 		
 		// Update new texture
 		tex.Resize(width, height);
 		tex.ReadPixels(texR,0,0,true);
+		tex.Apply(true);
+		RenderTexture.active = null;
+		rtt.Release();
 	}
 	
 	
-	private static void _gpu_scale(Texture2D src, int width, int height, FilterMode fmode)
+	private static RenderTexture _gpu_scale(Texture2D src, int width, int height, FilterMode fmode)
 	{
 		//We need the source texture in VRAM because we render with it
 		src.filterMode = fmode;
@@ -45,6 +51,7 @@ public class TextureScaler
 		GL.LoadPixelMatrix(0,1,1,0);
 		GL.Clear(true, true, new Color(0,0,0,0));
 		Graphics.DrawTexture(new Rect(0,0,1,1), src);
+		return rtt;
 	}
 	
 }

@@ -125,7 +125,7 @@ public class StarDino: FContainer {
 		bodyPos2x = 0f;
 		bodyRot1 = 8f * sign;
 		bodyRot2 = 0f;
-		legsFrame1.SetPosition(legsFrame1.textureRect.width * 0.1f * sign, legsFrame1.textureRect.height * -0.58f);
+		legsFrame1.SetPosition(legsFrame1.textureRect.width * 0.1f * sign, legsFrame1.textureRect.height * -0.65f);
 		legsFrame2.SetPosition(legsFrame1.GetPosition());
 		legsFrame3.SetPosition(legsFrame1.GetPosition());
 	}

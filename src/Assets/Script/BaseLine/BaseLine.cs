@@ -272,12 +272,12 @@ public class BaseLine : FContainer
 		reachedGoalBright.scaleY = 8;
 		reachedGoalGlow.scaleY = 12;
 		
+		BrightenEffect();
+		
 		GoTweenConfig tweenHiScoreBright = new GoTweenConfig()
 			.fScaleY(2);
 		Go.to(reachedGoalBright, 0.2f, tweenHiScoreBright);
 		Go.to(reachedGoalGlow, 0.2f, tweenHiScoreBright);
-		
-		BrightenEffect();
 	}
 	
 	private void BrightenEffect()

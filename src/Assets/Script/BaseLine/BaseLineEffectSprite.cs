@@ -97,7 +97,7 @@ public class BaseLineEffectSprite : FSprite
 	{
 		Go.killAllTweensWithTarget(this);
 		RepositionEffectSprite();
-		this.x = endX * RXRandom.Float();
+		this.x = startX * RXRandom.Float();
 		
 		color = newColor;
 	}

@@ -147,7 +147,7 @@ public class LightningBolt : FContainer
 		
 		this.zapBlur.element = Futile.atlasManager.GetElementWithName("zapBlur" + heightBand + version);
 		
-		if(RXRandom.Int(1) == 1)
+		if(RXRandom.Int(2) == 1)
 		{
 			this.zapBolt.flipX = true;
 			this.zapBlur.flipX = true;
@@ -376,6 +376,7 @@ public class LightningBolt : FContainer
 						this.zapBlur.isVisible = false;
 						this.isVisible = false;
 						destState = 4;
+						RemoveListenForUpdate();
 					}
 					else
 					{

@@ -107,8 +107,8 @@ public class LightningCluster : FContainer
 		float endX = -bDist * sinAngle;
 		float endY = bDist * cosAngle;
 		
-		this.boltEndPoint.x = endX - orX;
-		this.boltEndPoint.y = endY - orY;
+		this.boltEndPoint.x = endX + orX;
+		this.boltEndPoint.y = endY + orY;
 	}
 	
 	private void CalcBoltStartPos(float oX, float oY, Vector2 targetPos, float offsetAmount )
@@ -221,6 +221,7 @@ public class LightningCluster : FContainer
 	
 	public void ResetBoltCluster( )
 	{	
+		Futile.instance.StopDelayedCall(this.UpdateCluster);
 		this.zapBolt1.ResetLightningBolt();
 		this.zapBolt2.ResetLightningBolt();
 		this.zapBolt3.ResetLightningBolt();

@@ -430,6 +430,7 @@ public class SpaceManatee : AnimObject
 				mHead.MoveTo (29.89f, 10.81f, timing);
 				mHead.RotateTo(15f, timing);
 				mChinfat.MoveTo (38.25f, -1.39f, timing);
+				mChinfat.RotateTo(0f, timing);
 				mRflipper.RotateTo(0f, timing * 0.9f);
 				mLflipper.MoveTo(27.4f, 8.45f, timing);
 				mLflipper.ScaleYTo(1f, timing);
